@@ -50,9 +50,9 @@ public class shopPanel : MonoBehaviour {
 		priceText2.text = str;
 		priceText3.text = str2;
 
-		detil1.text = otherInfo.getInfo (2);
-		detil2.text = otherInfo.getInfo (3);
-		detil3.text = otherInfo.getInfo (4);
+		detil1.text = GameTIshi.getInfo (2);
+		detil2.text = GameTIshi.getInfo (3);
+		detil3.text = GameTIshi.getInfo (4);
 	}
 
 	public void onClick(GameObject go)
