@@ -233,7 +233,6 @@ public class uiManager :MonoBehaviour{
 
     public void initAddItem(string itemName)
     {
-        gameSceneManager.instance.itemList.Add(itemName);
         Transform tr = Instantiate(itemClone);
         tr.SetParent(itemRoot, false);
         tr.gameObject.SetActive(true);
@@ -337,13 +336,10 @@ public class uiManager :MonoBehaviour{
     public void initItemRoot(int item_count)
     {
 
-        // The loop always destroys child 0 and Destroy is deferred to the end of the frame, so
-        // childCount stays the same and every existing child is destroyed; the new slots below are
-        // added after them, so freshly created slots sit at indices past the old ones until the
-        // old ones are gone.
-        for (int i = 0; i < itemRoot.childCount; i++)
+        // The old slots go at once, so the new slots below start at index 0.
+        while (itemRoot.childCount > 0)
         {
-            Destroy(itemRoot.GetChild(0).gameObject);
+            DestroyImmediate(itemRoot.GetChild(0).gameObject);
         }
 
 
@@ -408,9 +404,7 @@ public class uiManager :MonoBehaviour{
             NewEventInterface.AddOnEvent(itemRoot.GetChild(i), selectItem, "ButtononClick");
             obj.SetActive(true);
 
-            // Passes the "daoju" child, while initAddItem passes the slot itself, so the "look"
-            // child is searched under a different object here.
-            hasLook(obj, tmpList[i]);
+            hasLook(itemRoot.GetChild(i).gameObject, tmpList[i]);
 
         }
 
@@ -441,11 +435,11 @@ public class uiManager :MonoBehaviour{
                 tr.Find("Image_jihuo").gameObject.SetActive(false);
 
                 gameSceneManager.instance.onSelectItem(null);
+                return;
             }
         }
 
-        // This runs after the null check, so a null tr still throws here; for the empty "item"
-        // slot onSelectItem is called twice, first with null and then with the slot itself.
+        // This runs after the null check, so a null tr still throws here.
         gameSceneManager.instance.onSelectItem(tr.gameObject);
         hasEvent(tr.name);
 
