@@ -23,9 +23,7 @@ public static class Example
     {
         Transform t = scene.transform.Find(path);
         Button b = t ? t.GetComponent<Button>() : null;
-        bool active = t;
-        for (Transform p = t; p && active; p = p.parent) active = p.gameObject.activeSelf;
-        if (active && b && b.enabled) b.onClick.Invoke();
+        if (b && b.enabled && t.gameObject.activeInHierarchy) b.onClick.Invoke();
         else Console.WriteLine("can't click " + path);
     }
 
