@@ -48,7 +48,6 @@ namespace UnityEngine
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map, Transform parent, bool hasParent)
         {
             GameObject copy = CopyTree(source, map);
-            copy.asset = true;
             foreach (var pair in map)
             {
                 if (!(pair.Key is Component from) || from is Transform) continue;
@@ -225,18 +224,15 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", x, y, z);
     }
 
     public struct Quaternion
     {
         public Vector3 eulerAngles;
-        public static Quaternion identity => new Quaternion();
     }
 
     public struct Color
@@ -350,7 +346,7 @@ namespace UnityEngine
                 {
                     string name = Path.GetFileName(path);
                     asset = kind == typeof(GameObject) ? EngineHost.Layout(System.IO.File.ReadAllText(file), name)
-                        : kind == typeof(TextAsset) ? new TextAsset { name = name, text = System.IO.File.ReadAllText(file) }
+                        : kind == typeof(TextAsset) ? new TextAsset { text = System.IO.File.ReadAllText(file) }
                         : (Object)Activator.CreateInstance(kind);
                     asset.name = name;
                     loaded[file] = asset;
