@@ -45,7 +45,7 @@ public class putItem_op_g3 : baseGuizi {
 		}
 		if (tr == click_btn) {
 			GameObject useitem =	gameSceneManager.instance.GetSelectOBJ();
-			if (useitem != null && useItems.Contains(useitem.name))
+			if (useitem != null && System.Array.IndexOf(useItems.Split (','), useitem.name) != -1)
 			{
 				if (!GetCanOp())
 				{

@@ -300,11 +300,11 @@ public class uiManager :MonoBehaviour{
 
         itemCount--;
 
-        // DestroyObject is deferred, so childCount below still counts the slot being removed; with
-        // 5 slots before deletion scrolling stays enabled after it.
+        // DestroyObject is deferred, so childCount still counts the slot being removed; itemCount
+        // does not.
         DestroyObject(itemRoot.Find(itemName).gameObject);
 
-        if (itemRoot.childCount < 5)
+        if (itemCount < 5)
         {
             itemRoot.parent.parent.gameObject.GetComponent<ScrollRect>().enabled = false;
 
@@ -341,6 +341,7 @@ public class uiManager :MonoBehaviour{
         {
             DestroyImmediate(itemRoot.GetChild(0).gameObject);
         }
+        itemCount = item_count;
 
 
         if (item_count < 5)

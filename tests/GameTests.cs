@@ -157,6 +157,8 @@ public class GameTests : World
         EngineHost.Frame();
         Assert.Equal(new[] { "g1_longzi", "g1_bianfu" }, BarItems());
         Assert.Equal(2 * 94 + 10, Find(Bar).sizeDelta.y);
+        Pick("g1_book");
+        Assert.Equal(3 * 94 + 10, Find(Bar).sizeDelta.y);
     }
 
     [Fact]
