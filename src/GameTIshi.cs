@@ -19,37 +19,37 @@ public class GameTIshi : MonoBehaviour {
 	}
 	public static string getInfo(int gameID)
 	{
-		string change = string.Empty;
+		string country = string.Empty;
 		if (UnityEngine.Application.systemLanguage == SystemLanguage.Chinese || UnityEngine.Application.systemLanguage == SystemLanguage.ChineseSimplified || UnityEngine.Application.systemLanguage == SystemLanguage.ChineseTraditional)
 		{
-			change = "中国";
+			country = "中国";
 			
 		}
 		else if (UnityEngine.Application.systemLanguage == SystemLanguage.Japanese)
 		{
-			change = "日本";
+			country = "日本";
 		}
 		else
 		{
-			change = "美国";    
+			country = "美国";    
 		}
 		if (!langhuageDire.ContainsKey(string.Empty+gameID))
 		{
 			print ("当前EXCEl里没有该游戏提示，请添加GameID--"+gameID);
 			return string.Empty;
 		}
-		if (!langhuageDire [string.Empty + gameID].ContainsKey (change))
+		if (!langhuageDire [string.Empty + gameID].ContainsKey (country))
 		{
-			print ("当前EXCEl里没有该国家提示，请添加Contury--"+change);
+			print ("当前EXCEl里没有该国家提示，请添加Contury--"+country);
 			return string.Empty;
 		}
-		return langhuageDire [string.Empty + gameID] [change];
+		return langhuageDire [string.Empty + gameID] [country];
 	}
 	private void newRead()
 	{
 		XmlDocument xd = new  XmlDocument();
 		xd.XmlResolver = null;
-		TextAsset index = (TextAsset)Resources.Load("Data/GameTip") as TextAsset;
+		TextAsset index = Resources.Load("Data/GameTip") as TextAsset;
 		xd.LoadXml(index.text);
 		XmlNodeList contextlist = null;
 		foreach (XmlNode xn1 in xd.LastChild.ChildNodes)
@@ -61,50 +61,50 @@ public class GameTIshi : MonoBehaviour {
 		}
 		if (contextlist != null)
 		{
-			int mmm = 0;
+			int rowNumber = 0;
 			foreach (XmlNode xn1 in contextlist)	// 读到的所有Row标签
 			{
 				if (xn1.Name == "Row")	// 如果是一行
 				{
-					mmm++;
-					if (mmm == 1)
+					rowNumber++;
+					if (rowNumber == 1)
 					{
 						continue;
 					}
 					if (xn1.ChildNodes[0] != null && xn1.ChildNodes[0].ChildNodes[0] != null)
 					{
 						Dictionary<string,string> mydir = new Dictionary<string, string>();
-						string id = xn1.ChildNodes[0].ChildNodes[0].InnerText;
-						string id1 = string.Empty;
+						string country = xn1.ChildNodes[0].ChildNodes[0].InnerText;
+						string gameID = string.Empty;
 						string context = string.Empty;
 						if (xn1.ChildNodes.Count == 3)
 						{
-							id1 = xn1.ChildNodes[1].ChildNodes[0].InnerText;
+							gameID = xn1.ChildNodes[1].ChildNodes[0].InnerText;
 							context = xn1.ChildNodes[2].ChildNodes[0].InnerText;
 						}
 						if (xn1.ChildNodes.Count > 3)
 						{
-							id1 = xn1.ChildNodes[2].ChildNodes[0].InnerText;
+							gameID = xn1.ChildNodes[2].ChildNodes[0].InnerText;
 							context = xn1.ChildNodes[3].ChildNodes[0].InnerText;
 						}
-						mydir.Add(id,context);
-						if (id == string.Empty)
+						mydir.Add(country,context);
+						if (country == string.Empty)
 						{
 							return;
 						}
-						if (!langhuageDire.ContainsKey(id1))
+						if (!langhuageDire.ContainsKey(gameID))
 						{
-							langhuageDire.Add(id1,mydir);
+							langhuageDire.Add(gameID,mydir);
 						}
 						else
 						{
-							if (!langhuageDire[id1].ContainsKey(id))
+							if (!langhuageDire[gameID].ContainsKey(country))
 							{
-								langhuageDire[id1].Add(id,context);
+								langhuageDire[gameID].Add(country,context);
 							}
 							else
 							{
-								langhuageDire[id1][id] = context;
+								langhuageDire[gameID][country] = context;
 							}
 						}
 							
