@@ -4,9 +4,9 @@ public class heidSUNZI : MonoBehaviour {
 
 	void OnEnable()
 	{
-		timerManager.GetInstance ().addTimer (0.5f, heid);
+		timerManager.GetInstance ().addTimer (0.5f, hide);
 	}
-	void heid(int id,object obj)
+	void hide(int id,object obj)
 	{
 		gameObject.SetActive (false);
 	}

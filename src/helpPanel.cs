@@ -16,7 +16,7 @@ public class helpPanel : MonoBehaviour
     public Transform Content;
     private int cur_page;   //单关的使用！
     private int cur_level;  //当前的level
-    private int maxPag; //关卡最大页数！ 由level决定
+    private int maxPage; //关卡最大页数！ 由level决定
     public Text pageInfoText;  //文本信息
 
     void Start()
@@ -36,22 +36,22 @@ public class helpPanel : MonoBehaviour
         //关于页数的初始化！
         cur_level = GameManager.cur_level;
 
-        // Levels other than 1 to 4 leave maxPag at 0, and the clamp below then sets cur_page to 0.
+        // Levels other than 1 to 4 leave maxPage at 0, and the clamp below then sets cur_page to 0.
         if (cur_level == 1)
         {
-            maxPag = 10;
+            maxPage = 10;
         }
         else if (cur_level == 2)
         {
-            maxPag = 6;
+            maxPage = 6;
         }
         else if (cur_level == 3)
         {
-            maxPag = 8;
+            maxPage = 8;
         }
         else if (cur_level == 4)
         {
-            maxPag = 9;
+            maxPage = 9;
         }
 
         #region 初始化的时候按钮处理
@@ -62,11 +62,11 @@ public class helpPanel : MonoBehaviour
             next_btn.gameObject.SetActive(true);
         }
 
-        // Runs after the lower clamp, so with maxPag 0 cur_page ends at 0 with the next button
+        // Runs after the lower clamp, so with maxPage 0 cur_page ends at 0 with the next button
         // hidden.
-        if (cur_page >= maxPag)
+        if (cur_page >= maxPage)
         {
-            cur_page = maxPag;
+            cur_page = maxPage;
             lastBtn.gameObject.SetActive(true);
             next_btn.gameObject.SetActive(false);
         }
@@ -122,9 +122,9 @@ public class helpPanel : MonoBehaviour
             }
             // Checked whether or not the unlock worked, so the next button hides once the last
             // page is reached.
-            if (cur_page >= maxPag)
+            if (cur_page >= maxPage)
             {
-                cur_page = maxPag;
+                cur_page = maxPage;
                 next_btn.gameObject.SetActive(false);
             }
         }
@@ -137,9 +137,9 @@ public class helpPanel : MonoBehaviour
         if (GameManager.GetInstance().getGoldCount() >= 5)
         {
             // A page costs 5 coins; with 12 coins the new total is 7.
-            int tempNum = GameManager.GetInstance().getGoldCount() - 5;
-            PlayerPrefs.SetInt("goldCount", tempNum);
-            GameManager.GetInstance().addGold(tempNum);
+            int newGold = GameManager.GetInstance().getGoldCount() - 5;
+            PlayerPrefs.SetInt("goldCount", newGold);
+            GameManager.GetInstance().addGold(newGold);
             // The purchase is recorded under "Tips<page>_<level>".
             PlayerPrefs.SetInt("Tips" + page + "_" + cur_level, 1);
             return true;
@@ -183,7 +183,7 @@ public class helpPanel : MonoBehaviour
     private void initPage(int level, int page)
     {
 
-        jdRoot.GetChild(0).GetComponent<Text>().text = page + "/" + maxPag;
+        jdRoot.GetChild(0).GetComponent<Text>().text = page + "/" + maxPage;
         Sprite cur_sp = Resources.Load("help/" + level + "/" + page, typeof(Sprite)) as Sprite;
 
         // When the sprite is missing, the image, the text and the content height keep their
@@ -210,11 +210,9 @@ public class helpPanel : MonoBehaviour
             // give 33/16, rounded up to 3 lines, adding 51.
             int num = readStrInfo.Length - 400;      //需要添加文字的长度
             decimal tempNum = num / 16m;             //需要增加的框高度量
-            int fianlyNum = (int)System.Math.Ceiling(tempNum);   //向上取整数
+            int lineCount = (int)System.Math.Ceiling(tempNum);   //向上取整数
 
-            int tempItem = 17;
-
-            Content.gameObject.GetComponent<RectTransform>().sizeDelta =new  Vector2(350.20f, 461.39f + fianlyNum * tempItem);
+            Content.gameObject.GetComponent<RectTransform>().sizeDelta =new  Vector2(350.20f, 461.39f + lineCount * 17);
         }
     }
 }

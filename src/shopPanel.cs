@@ -42,13 +42,9 @@ public class shopPanel : MonoBehaviour {
 		EventInterface.AddOnEvent (btn3.gameObject,gameObject , "onClick", "onClick");
 		EventInterface.AddOnEvent (close_btn1.gameObject,gameObject , "onClick", "onClick");
 
-		string str = "";
-		string str1 = "";
-		string str2 = "";
-
-		priceText1.text = str1;
-		priceText2.text = str;
-		priceText3.text = str2;
+		priceText1.text = "";
+		priceText2.text = "";
+		priceText3.text = "";
 
 		detil1.text = GameTIshi.getInfo (2);
 		detil2.text = GameTIshi.getInfo (3);

@@ -46,19 +46,19 @@ public class storePanel : MonoBehaviour {
 		EventInterface.AddOnEvent (reStore_btn.gameObject,gameObject , "onClick", "onClick");
 		EventInterface.AddOnEvent (close_btn1.gameObject,gameObject , "onClick", "onClick");
 		
-		string str = string.Empty;
-		string str1 = string.Empty;
-		string str2 = string.Empty;
+		string allTipsPrice = string.Empty;
+		string levelTipsPrice = string.Empty;
+		string adsPrice = string.Empty;
 		if (GameManager.storeInitOk) {
 			var pm = PurchaseManager.GetInstance ();
-			str = pm.GetPrice ("halloween_alltips");
-			str1 = pm.GetPrice ("Halloween_tips2");
-			str2 = pm.GetPrice ("Halloween_ads");
+			allTipsPrice = pm.GetPrice ("halloween_alltips");
+			levelTipsPrice = pm.GetPrice ("Halloween_tips2");
+			adsPrice = pm.GetPrice ("Halloween_ads");
 		}
 
-		priceText1.text = str1;
-		priceText2.text = str;
-		priceText3.text = str2;
+		priceText1.text = levelTipsPrice;
+		priceText2.text = allTipsPrice;
+		priceText3.text = adsPrice;
 		
 		detil1.text = langChange.GetstoreDetil1();
 		detil2.text = langChange.GetstoreDetil2();

@@ -17,7 +17,7 @@ public class zhi1OBJCC : MonoBehaviour {
 	public void show() {
 		GameObject obj = gameSceneManager.instance.GetSelectOBJ();
 		if(obj != null && obj.name.Contains("L2_lianaiglzhi")) {
-			string addsd;
+			string suffix;
 			// Picks the sprite by device language, e.g. object "L2_lianaiglzhi" on a Japanese
 			// device loads "rj/L2_lianaiglzhi_r".
 			switch (Application.systemLanguage)
@@ -25,16 +25,16 @@ public class zhi1OBJCC : MonoBehaviour {
 			case SystemLanguage.ChineseSimplified:
 			case SystemLanguage.ChineseTraditional:
 			case SystemLanguage.Chinese:
-				addsd = "_c";
+				suffix = "_c";
 				break;
 			case SystemLanguage.Japanese:
-				addsd = "_r";
+				suffix = "_r";
 				break;
 			default:
-				addsd = "_u";
+				suffix = "_u";
 				break;
 			}
-			Sprite sprite = Resources.Load("rj/" + obj.name+addsd, typeof(Sprite)) as Sprite;
+			Sprite sprite = Resources.Load("rj/" + obj.name+suffix, typeof(Sprite)) as Sprite;
 			// If that sprite is missing, the previous image stays shown.
 			if(sprite == null) {
 				print("没有找到资源" + obj.name);
