@@ -121,7 +121,7 @@ public class gameSceneManager : MonoBehaviour
     /// <param name="panelName"></param>
     public GameObject showPanel(string panelName)
     {
-        return (GameObject)PanelManager.GetInstance().Load("game" + GameManager.cur_level + "/scene/", panelName);
+        return PanelManager.GetInstance().Load("game" + GameManager.cur_level + "/scene/", panelName);
     }
 
     /// <summary>
@@ -167,11 +167,11 @@ public class gameSceneManager : MonoBehaviour
     /// 使用道具
     /// </summary>
     /// <param name="name"></param>
-    public void useItem(string name, bool voide = true)
+    public void useItem(string name, bool playSound = true)
     {
         // The sound plays before the ownership check, so it is heard even when the item is
         // missing.
-        if (voide)
+        if (playSound)
         {
             audioManager.GetInstance().PlaySoundEffect("music/useItem");
         }

@@ -148,21 +148,21 @@ public class uiManager :MonoBehaviour{
 		// The bar is hidden only after it has slid out; it is activated before sliding in so the
 		// tween is visible.
 		if(itemRootShow.gameObject.activeSelf){
-			itemRootShow.DOLocalMoveX(655,0.5f).OnKill(heid1);
+			itemRootShow.DOLocalMoveX(655,0.5f).OnKill(hideInventory);
 			huiquBtn.gameObject.SetActive(false);
 		}else{
 			itemRootShow.gameObject.SetActive(true);
 			beibao.gameObject.SetActive(false);
 			openBeibao.gameObject.SetActive(true);
-			itemRootShow.DOLocalMoveX(521,0.5f).OnKill(show1);
+			itemRootShow.DOLocalMoveX(521,0.5f).OnKill(showHuiquBtn);
 		}
 	}
-	void heid1(){
+	void hideInventory(){
 		itemRootShow.gameObject.SetActive(false);
 		beibao.gameObject.SetActive(true);
 		openBeibao.gameObject.SetActive(false);
 	}
-	void show1(){
+	void showHuiquBtn(){
 		huiquBtn.gameObject.SetActive(true);
 	}
     public void Click(Transform tr)
@@ -327,7 +327,7 @@ public class uiManager :MonoBehaviour{
     public void updataItemList()
     {
 
-        intItemList();
+        initItemList();
     }
 
 
@@ -369,15 +369,14 @@ public class uiManager :MonoBehaviour{
     public void clearSeleObj(GameObject go)
     {
 
-        int tmp = itemRoot.childCount;
-        for (int i = 0; i < tmp; i++)
+        for (int i = 0; i < itemRoot.childCount; i++)
         {
             itemRoot.GetChild(i).Find("Image_jihuo").gameObject.SetActive(false);
         }
     }
 
 
-    void intItemList()
+    void initItemList()
     {
 
         List<string> tmpList = gameSceneManager.instance.itemList;
@@ -416,10 +415,8 @@ public class uiManager :MonoBehaviour{
     public void selectItem(Transform tr)
     {
         audioManager.GetInstance().PlaySoundEffect("music/lookItem");
-        int j = itemRoot.childCount;
-  
         //首先清除所有选中状态
-        for (int i = 0; i < j; i++)
+        for (int i = 0; i < itemRoot.childCount; i++)
         {
             itemRoot.GetChild(i).Find("Image_jihuo").gameObject.SetActive(false);
         }
@@ -469,8 +466,7 @@ public class uiManager :MonoBehaviour{
 
         // A copy is animated so the original scene object stays untouched; the copy is reparented
         // to this UI with world position kept before it flies to the centre.
-        GameObject tmpItem = Instantiate(item.gameObject, item.position, item.rotation,item.parent);
-        item = tmpItem.transform;
+        item = Instantiate(item.gameObject, item.position, item.rotation,item.parent).transform;
         item.SetParent(transform,true);
         item.gameObject.SetActive(true);
         item.DOLocalMove(new Vector3(0, 0, 0), 0.5f);
@@ -514,9 +510,8 @@ public class uiManager :MonoBehaviour{
     }
     void hasLook(GameObject go,string itemName)
     {
-		int curLev = GameManager.cur_level;
 			// Only level 3 items get the "look" button.
-			if (curLev == 3) {
+			if (GameManager.cur_level == 3) {
 			    doShowLook (go, itemName);
             }
     }
@@ -570,7 +565,7 @@ public class uiManager :MonoBehaviour{
             closePanel(zhiOBJ);
             if (zhiOBJ == null || !zhiOBJ.activeSelf)
             {
-                zhiOBJ = (GameObject)PanelManager.GetInstance().Load(string.Empty, "Event_zhi");
+                zhiOBJ = PanelManager.GetInstance().Load(string.Empty, "Event_zhi");
             }
             // zhiOBJ is reused when already shown, so "show" is sent to either the existing or the
             // new panel.
