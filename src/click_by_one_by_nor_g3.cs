@@ -18,14 +18,14 @@ public class click_by_one_by_nor_g3 : baseGuizi {
 	string nextNumb;
 	int index;
 
-	string[] st;
+	string[] answers;
 	public bool 结束了还可以继续点;
 	private bool isOver;
 	void Start()
 	{
 		if (Answerstr != string.Empty)
 		{
-			st = Answerstr.Split(',');
+			answers = Answerstr.Split(',');
 			index = 0;
 		}
 	}
@@ -94,9 +94,9 @@ public class click_by_one_by_nor_g3 : baseGuizi {
 	}
 	bool check(string numb)
 	{
-		if (int.Parse (st [index]) == int.Parse (numb))
+		if (int.Parse (answers [index]) == int.Parse (numb))
 		{
-			if (index == st.Length-1)
+			if (index == answers.Length-1)
 			{
 				print(11);
 				if (GetCanOp())

@@ -17,7 +17,7 @@ public class click_by_one_by_nor_g4 : baseGuizi {
 	string nextNumb;
 	int index;
 
-	string[] st;
+	string[] answers;
 	public bool 结束了还可以继续点;
 	public bool canClick;
 	private bool isOver;
@@ -26,7 +26,7 @@ public class click_by_one_by_nor_g4 : baseGuizi {
 		canClick = true;
 		if (Answerstr != string.Empty)
 		{
-			st= Answerstr.Split(',');
+			answers= Answerstr.Split(',');
 			index = 0;
 		}
 	}
@@ -53,10 +53,10 @@ public class click_by_one_by_nor_g4 : baseGuizi {
 		}
 		init ();
 	}
-	void showAni(string index)
+	void showAni(string btnName)
 	{
-		transform.Find("item/"+index+"/ani").gameObject.SetActive(true);
-		timerManager.GetInstance ().addTimer (0.5f, new Timer.TimerCallback (canClickInit));
+		transform.Find("item/"+btnName+"/ani").gameObject.SetActive(true);
+		timerManager.GetInstance ().addTimer (0.5f, canClickInit);
 	}
 	void canClickInit(int id,object obj)
 	{
@@ -161,9 +161,9 @@ public class click_by_one_by_nor_g4 : baseGuizi {
 	}
 	bool check(string numb)
 	{
-		if (int.Parse (st [index]) == int.Parse (numb))
+		if (int.Parse (answers [index]) == int.Parse (numb))
 		{
-			if (index == st.Length-1)
+			if (index == answers.Length-1)
 			{
 				print(11);
 				if (GetCanOp())

@@ -31,7 +31,7 @@ public class g2_op_1 : baseGuizi {
 			round(item2);
 		}
 		else if (go.name == "3") {
-			upDowm();
+			upDown();
 		}
 		if (check ()) {
 			onOpen();
@@ -79,7 +79,7 @@ public class g2_op_1 : baseGuizi {
 			zhuan2.DOLocalRotate(new Vector3(0,0,r2*-36),0.05f);
 		}
 	}
-	void upDowm()
+	void upDown()
 	{
 		int a = GetItemNumb (item1.Find ("8"));
 		int b = GetItemNumb (item1.Find ("7"));

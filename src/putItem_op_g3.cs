@@ -20,11 +20,11 @@ public class putItem_op_g3 : baseGuizi {
 		click_btn = transform.Find ("click");
 		NewEventInterface.AddOnEvent(click_btn,Click,"onClick");
 
-		string[] a = useItems.Split (',');
-		for (int i=0; i<a.Length; i++) {
-			if (a[i] != string.Empty && GameInfoDataManager.GetInstance().GetPutItemState(a[i]))
+		string[] names = useItems.Split (',');
+		for (int i=0; i<names.Length; i++) {
+			if (names[i] != string.Empty && GameInfoDataManager.GetInstance().GetPutItemState(names[i]))
 			{
-				itemRoot.Find(a[i]).gameObject.SetActive(true);
+				itemRoot.Find(names[i]).gameObject.SetActive(true);
 			}
 		}
 	}
